@@ -1,0 +1,66 @@
+using UnityEngine;
+
+public class HelpLine : MonoBehaviour
+{
+    public static HelpLine instance;
+    public float pointerScaleRatio = 0.1f;
+
+    private Color c;
+    private SpriteRenderer spriteRenderer;
+    private Color helpLineBaseColor;
+    private Color helpLineHiddenAlphaColor;
+    private int myAlpha = 255;
+    private void Awake()
+    {
+        instance = this;
+        spriteRenderer = GetComponentInChildren<SpriteRenderer>();
+        c = spriteRenderer.color;
+        helpLineBaseColor = spriteRenderer.color;
+        helpLineHiddenAlphaColor = helpLineBaseColor;
+        helpLineHiddenAlphaColor.a  = 0f;
+    }
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+    /// <summary>
+    /// Lerp clamps the ratio: score 50 of 100 halves alpha, and score 100 or more hides the line.
+    /// </summary>
+    private Color helpLineColor()
+    {
+        float timeT = ((float)ScoreHandler.instance.score / (float)GameManager.instance.hideHelpLineAfterXScore);
+        return Color.Lerp(helpLineBaseColor, helpLineHiddenAlphaColor,timeT);
+    }
+    public void SetAlpha()
+    {
+        // Drops 3 of 255 per call, clamped at zero, so 85 calls fade the line fully.
+        myAlpha = myAlpha - 3;
+        if (myAlpha <= 0)
+        {
+            myAlpha = 0;
+        }
+        spriteRenderer.color = new Color(c.r, c.g, c.b, myAlpha / 255f);
+    }
+    // Update is called once per frame
+    void Update()
+    {
+        if (DragHandler.instance.isDragging)
+        {
+            float dragdistance = DragHandler.instance.DistanceBetweenStartTouchPointAndCurrentTouchPoint();
+            bool isDragingUp = DragHandler.instance.isDraggingUp();
+
+            if (isDragingUp)
+            {
+                transform.localScale = new Vector2(0.5f, 0.5f);
+
+            }
+        }
+        else
+        {
+           // Zero scale hides the line whenever no drag is active; a downward drag keeps the
+           // previous scale.
+           transform.localScale = Vector3.zero;
+        }
+    }
+}
