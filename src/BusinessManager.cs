@@ -125,6 +125,12 @@ public class BusinessManager : MonoBehaviour {
         zyTools.InitAdsdk();
         zyTools.kOnGetParamBack += this.OnGetParamSuccess;
         zyTools.kOnGetParamError += this.OnGetParamError;
+        zyTools.kOnGetAdGift += ZYToolsOnGetAdGift;
+        zyTools.kOnRateBlock += ZYToolsOnRateBlock;
+
+        shareSdk = GetComponent<ShareSDK>();
+        shareSdk.shareHandler += ShareResultHandler;
+        shareSdk.authHandler += AuthResultHandler;
 
 
         Analytics.Start();
@@ -240,6 +246,7 @@ public class BusinessManager : MonoBehaviour {
             return;
         if (Application.isEditor)
             return;
+        instance.CAll_ShowInterstitialAd(null);
     }
 
     public static void ShowHomeInstlAd() {
@@ -247,12 +254,15 @@ public class BusinessManager : MonoBehaviour {
             return;
         if (Application.isEditor)
             return;
+        instance.CAll_ShowInterstitialAd(null);
     }
 
     public static void ShowBanner() {
+        instance.CAll_ShowBannerAd();
     }
 
     public static void HideBanner() {
+        instance.CAll_DestroyBannerAd();
     }
 
     public static void SendEvent(string eventName, Dictionary<string, string> attributes) {
@@ -286,26 +296,31 @@ public class BusinessManager : MonoBehaviour {
     public static void ShowAdCircle() {
         if (!isInited)
             return;
+        zyTools.ShowAdCircle();
     }
 
     public static void ShowAdTriangle() {
         if (!isInited)
             return;
+        zyTools.ShowAdTriangle();
     }
 
     public static void ShowBigPic() {
         if (!isInited)
             return;
+        zyTools.ShowBigPic();
     }
 
     public static void HideAdCircle() {
         if (!isInited)
             return;
+        zyTools.HideAdCircle();
     }
 
     public static void HideAdTriangle() {
         if (!isInited)
             return;
+        zyTools.HideAdTriangle();
     }
 
     public static void ReviewPort() {

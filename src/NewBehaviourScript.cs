@@ -13,6 +13,7 @@ using System.Collections.Generic;
 public class NewBehaviourScript : MonoBehaviour
 {
     public bool isComment;
+    public string gameParamUrl = "http://203.0.113.10:6601/GameServer/app/v1/gameParam/YOUR_APP_ID";
 
     // Use this for initialization
     void Start()
@@ -29,7 +30,7 @@ public class NewBehaviourScript : MonoBehaviour
 
         // The request runs once from Start; on a network error nothing is changed, so
         // CommentManager keeps whatever values it already had.
-        WWW www = new WWW("http://203.0.113.10:6601/GameServer/app/v1/gameParam/YOUR_APP_ID");
+        WWW www = new WWW(gameParamUrl);
         yield return www;
 
         if (string.IsNullOrEmpty(www.error))
