@@ -275,7 +275,7 @@ public class GameManager : MonoBehaviour {
             gameOverCount = (int)jsonObject["game_over_count"];
 
             ShootHandler.instance.ammos = (int)jsonObject["balls"];
-            var px = (float)jsonObject["point_x"];
+            var px = (float)(double)jsonObject["point_x"];
             var pointerPos = Pointer.instance.transform.position;
             pointerPos.x = px;
             Pointer.instance.transform.position = pointerPos;

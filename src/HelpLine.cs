@@ -53,6 +53,7 @@ public class HelpLine : MonoBehaviour
             if (isDragingUp)
             {
                 transform.localScale = new Vector2(0.5f, 0.5f);
+                spriteRenderer.color = helpLineColor();
 
             }
         }

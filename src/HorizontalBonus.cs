@@ -35,7 +35,7 @@ public class HorizontalBonus : MonoBehaviour
         // The loop variable hides the field; only brick entries of the row take damage.
         foreach (RowObject rowObject in row.rowObjects)
         {
-            if(rowObject.objectType == RowObject.RowObjectType.Brick)
+            if(rowObject.objectType == RowObject.ObjectType.BRICK)
             {
                 rowObject.brickComponent.TakeDamage();
             }

@@ -153,9 +153,9 @@ public class RowsManager : MonoBehaviour
                     RowObject rowObject = instance.GetComponent<RowObject>();
                     Vector2 newPos = new Vector2();
                     rowObject.transform.localScale = RowsGenerator.instance.calculatedBrickScale;
-                    // Casting assumes x was stored as a double; LitJson writes float values as
-                    // doubles.
-                    newPos.x = (float)rowObjectJD["x"];
+                    // LitJson stores the float as a double, so it is read back as a double;
+                    // a direct float cast would go through long and throw.
+                    newPos.x = (float)(double)rowObjectJD["x"];
                     newPos.y = row.transform.position.y;
                     rowObject.transform.position = newPos;
                     row.rowObjects.Add(rowObject);

@@ -39,7 +39,7 @@ public class VerticalBonus : MonoBehaviour {
         {
             foreach (RowObject rowObject in row.rowObjects)
             {
-                if (rowObject.objectType == RowObject.ObjectType.brick)
+                if (rowObject.objectType == RowObject.ObjectType.BRICK)
                 {
                     // Exact float comparison: only bricks whose x equals the bonus's x are
                     // damaged.

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ShopHandler : MonoBehaviour {
+
+    public static ShopHandler instance;
+    public ShopItem shopItemToUse;
+
+    void Awake() {
+        instance = this;
+    }
+}

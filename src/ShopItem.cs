@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// A ball of the shop; its name is its object's.
+/// </summary>
+public class ShopItem : MonoBehaviour {
+}
