@@ -72,7 +72,7 @@ public static class Program
         {
             string text = go.GetComponent<TextMesh>()?.text ?? go.GetComponent<Text>()?.text;
             SpriteRenderer sprite = go.GetComponent<SpriteRenderer>();
-            bool drawn = text != null || (sprite != null && sprite.enabled && sprite.sprite != null) || go.GetComponent<Image>() != null;
+            bool drawn = go.transform.lossyScale.x != 0 && (text != null || (sprite != null && sprite.enabled && sprite.sprite != null) || go.GetComponent<Image>() != null);
             Vector3 p = go.transform.position;
             return drawn ? go.name + " (" + p.x.ToString("F2", CultureInfo.InvariantCulture) + ", " + p.y.ToString("F2", CultureInfo.InvariantCulture) + ")" + (text != null ? " \"" + text + "\"" : "") : null;
         }).Where(s => s != null).ToArray();

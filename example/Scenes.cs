@@ -230,6 +230,8 @@ public static class Scenes
         ballCollider.AddComponent<CircleCollider2D>().radius = 0.5f;
         ballCollider.AddComponent<TrailRenderer>();
 
+        Root("DragHandler", typeof(DragHandler));
+        Root("ShootHandler", typeof(ShootHandler));
         GameObject pointer = Root("Pointer", typeof(Pointer));
         pointer.transform.position = new Vector3(0, -3.85f, 0);
         Arrow arrow = Child(pointer, "Arrow", 0, 0.6f).AddComponent<Arrow>();
@@ -249,8 +251,6 @@ public static class Scenes
         mainBall.AddComponent<MainBall>();
         Art(Child(character, "Shadow", 0, -0.15f), 0.2f).gameObject.AddComponent<ShadowColor>();
 
-        Root("DragHandler", typeof(DragHandler));
-        Root("ShootHandler", typeof(ShootHandler));
 
         SoundsManager sounds = Root("SoundsManager").AddComponent<SoundsManager>();
         AudioSource Sound(string name) { return Child(sounds.gameObject, name).AddComponent<AudioSource>(); }
