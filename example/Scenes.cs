@@ -330,6 +330,8 @@ public static class Scenes
             if (field.FieldType == typeof(string)) field.SetValue(language, field.Name.Substring(0, 2) == "CN" ? "分数" : "Score");
         }
 
+        foreach (Button b in canvas.GetComponentsInChildren<Button>()) b.onClick.AddListener(sounds.PlayButtonAudio);
+
         GameObject business = Root("BusinessManager", typeof(ZYTools), typeof(ShareSDK));
         BusinessManager manager = business.AddComponent<BusinessManager>();
         manager.mainMenuGUI = mainMenuGUI;
