@@ -40,7 +40,8 @@ public abstract class GameTest : IDisposable
 
     // Writes a saved game whose rows, top first, are strings of cells: a digit is a brick with that
     // life, h a half brick of life 2, P plus, C coin, H horizontal laser, V vertical laser,
-    // O bounce bonus, anything else empty. Row r lies r + 1 steps below the spawn line.
+    // O bounce bonus, anything else empty. Row r lies r + 1 steps below the spawn line; the rows
+    // list loads top first, where the game's own saves hold the bottom row first.
     protected static void SaveLayout(int score, int balls, params string[] rows)
     {
         StringBuilder json = new StringBuilder("{\"score\":" + score + ",\"one_more_chance_used\":false,\"game_over_count\":0,\"balls\":" + balls + ",\"point_x\":0.0,\"rows\":[");
