@@ -88,8 +88,8 @@ namespace UnityEngine
         public static void Touch(string kind, float x, float y)
         {
             Input.mousePosition = new Vector3(x, y, 0);
-            if (kind == "down") { Input.buttonHeld = Input.buttonDown = true; }
-            if (kind == "up") { Input.buttonHeld = false; Input.buttonUp = true; }
+            if (kind == "down") Input.buttonDown = true;
+            if (kind == "up") Input.buttonUp = true;
         }
 
         public static void Key(KeyCode key) { Input.keysDown.Add(key); }

@@ -1,6 +1,5 @@
 // Part of the stand-in for the Unity engine (math types).
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {

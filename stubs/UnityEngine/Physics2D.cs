@@ -6,33 +6,22 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ForceMode2D { Force, Impulse }
-
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
         public bool isKinematic;
-        public float mass = 1;
         internal Vector2 force;
 
-        public Vector2 position { get { return transform.position; } }
-
-        public void AddForce(Vector2 f) { AddForce(f, ForceMode2D.Force); }
-
-        public void AddForce(Vector2 f, ForceMode2D mode)
-        {
-            if (mode == ForceMode2D.Force) force += f;
-            else velocity += f / mass;
-        }
+        // As ForceMode2D.Force: applied over the next physics step.
+        public void AddForce(Vector2 f) { force += f; }
     }
 
     public class Collider2D : Behaviour
     {
         public bool isTrigger;
-        public Vector2 offset;
 
         public Rigidbody2D attachedRigidbody { get { return GetComponentInParent<Rigidbody2D>(); } }
-        internal Vector2 center { get { return transform.position + Vector3.Scale(offset, transform.lossyScale); } }
+        internal Vector2 center { get { return transform.position; } }
         public virtual Bounds bounds { get { return new Bounds(center, Vector3.zero); } }
     }
 
@@ -68,8 +57,6 @@ namespace UnityEngine
     public class Collision2D
     {
         public Collider2D collider;
-        public Collider2D otherCollider;
-        public Rigidbody2D rigidbody { get { return collider.attachedRigidbody; } }
         public Transform transform { get { return collider.transform; } }
         public GameObject gameObject { get { return collider.gameObject; } }
     }
@@ -87,7 +74,7 @@ namespace UnityEngine
                 Rigidbody2D body = go.GetComponent<Rigidbody2D>();
                 if (body != null)
                 {
-                    if (!body.isKinematic) body.velocity += body.force / body.mass * dt;
+                    if (!body.isKinematic) body.velocity += body.force * dt;
                     body.force = Vector2.zero;
                     body.transform.position += (Vector3)(body.velocity * dt);
                 }
@@ -121,8 +108,8 @@ namespace UnityEngine
                     float into = Vector2.Dot(moving.velocity, normal);
                     if (into < 0) moving.velocity -= 2 * into * normal;
                     if (!entered) continue;
-                    Tell(a, ba, "OnCollisionEnter2D", new Collision2D { collider = b, otherCollider = a });
-                    Tell(b, bb, "OnCollisionEnter2D", new Collision2D { collider = a, otherCollider = b });
+                    Tell(a, ba, "OnCollisionEnter2D", new Collision2D { collider = b });
+                    Tell(b, bb, "OnCollisionEnter2D", new Collision2D { collider = a });
                 }
             touching = now;
         }

@@ -12,10 +12,10 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { Android, IPhonePlayer, WindowsEditor }
-    public enum SystemLanguage { Chinese, ChineseSimplified, ChineseTraditional, English, Unknown }
+    public enum RuntimePlatform { Android }
+    public enum SystemLanguage { Chinese, ChineseSimplified, ChineseTraditional, English }
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-    public enum KeyCode { None, Escape, Space, Return }
+    public enum KeyCode { None, Escape }
 
     public static class Application
     {
@@ -43,18 +43,17 @@ namespace UnityEngine
 
     public static class Input
     {
-        internal static bool buttonDown, buttonUp, buttonHeld;
+        internal static bool buttonDown, buttonUp;
         internal static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         public static Vector3 mousePosition { get; internal set; }
         public static bool multiTouchEnabled { get; set; }
 
         public static bool GetMouseButtonDown(int button) { return button == 0 && buttonDown; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && buttonUp; }
-        public static bool GetMouseButton(int button) { return button == 0 && buttonHeld; }
         public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
 
         internal static void EndFrame() { buttonDown = buttonUp = false; keysDown.Clear(); }
-        internal static void Reset() { EndFrame(); buttonHeld = false; mousePosition = Vector3.zero; }
+        internal static void Reset() { EndFrame(); mousePosition = Vector3.zero; }
     }
 
     public static class GUI
@@ -116,7 +115,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Write("" + message); }
-        public static void LogWarning(object message) { Write("Warning: " + message); }
         public static void LogError(object message) { Write("Error: " + message); }
 
         public static void LogException(Exception e)
