@@ -176,8 +176,7 @@ namespace UnityEngine
             {
                 string name = sceneToLoad;
                 sceneToLoad = null;
-                Unload();
-                scenes[name]();
+                LoadScene(name);
             }
         }
 
