@@ -279,6 +279,7 @@ public static class Scenes
         gui.inGameGUI = inGameGUI;
         gui.gameOverGUI = gameOverPanel;
         gui.oneMoreChanceGUI = oneMoreChance;
+        gui.pauseGUI = pause;
         gui.tutorialGUI = tutorial.AddComponent<TutorialGUI>();
         gui.getMoneyGUI = getMoney.AddComponent<GetMoney>();
 
@@ -292,9 +293,9 @@ public static class Scenes
 
         inGameGUI.speedUpIcon = Button(inGame, "SpeedUpIcon", game.SpeedUp, 300, 500);
         inGameGUI.speedUpIcon.SetActive(false);
-        language.zantingbutton = Button(inGame, "PauseButton", () => { game.GamePause(); pause.SetActive(true); }, -300, 600);
+        language.zantingbutton = Button(inGame, "PauseButton", gui.OnPauseButtonClicked, -300, 600);
         inGame.AddComponent<NonDrawingGraphic>();
-        language.plaubutton = Button(pause, "ResumeButton", () => { pause.SetActive(false); game.GamePlay(); });
+        language.plaubutton = Button(pause, "ResumeButton", gui.OnResumeButtonClicked);
 
         language.onemorechancebutton = Image(oneMoreChance, "OneMoreChanceTitle", 0, 200);
         language.fuhuobutton = Button(oneMoreChance, "ReviveButton", gui.OnReviveButtonClicked);

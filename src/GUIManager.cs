@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Shows the game's screens and handles the buttons of the one-more-chance and game-over screens.
+/// Shows the game's screens and handles the buttons of the pause, one-more-chance and game-over
+/// screens.
 /// </summary>
 public class GUIManager : MonoBehaviour {
 
@@ -9,9 +10,12 @@ public class GUIManager : MonoBehaviour {
 
     public TutorialGUI tutorialGUI;
     public GameObject gameOverGUI;
+    public GameObject pauseGUI;
     public GameObject oneMoreChanceGUI;
     public GetMoney getMoneyGUI;
     public InGameGUI inGameGUI;
+
+    float timeScaleBeforePause = 1;
 
     void Awake() {
         instance = this;
@@ -30,12 +34,31 @@ public class GUIManager : MonoBehaviour {
         getMoneyGUI.SetText(n);
     }
 
+    /// <summary>
+    /// Stops time until resume, which gives back the scale it had (2 while sped up).
+    /// </summary>
+    public void OnPauseButtonClicked() {
+        GameManager.instance.GamePause();
+        pauseGUI.SetActive(true);
+        timeScaleBeforePause = Time.timeScale;
+        Time.timeScale = 0;
+    }
+
+    public void OnResumeButtonClicked() {
+        pauseGUI.SetActive(false);
+        GameManager.instance.GamePlay();
+        Time.timeScale = timeScaleBeforePause;
+    }
+
     public void OnReviveButtonClicked() {
-        // The cost is read first, as IsGameDead counts this game over.
+        // The cost is read first, as IsGameDead counts this game over; a tap without enough
+        // coins changes nothing.
         int cost = GameManager.instance.GetRebirthMoney();
+        if (ScoreHandler.instance.specialPoints < cost)
+            return;
         if (GameManager.instance.IsGameDead()) {
             OnGiveUpButtonClicked();
-        } else if (ScoreHandler.instance.specialPoints >= cost) {
+        } else {
             ScoreHandler.instance.increaseSpecialPoints(-cost);
             RowsManager.instance.DestroyFirstRow();
             oneMoreChanceGUI.SetActive(false);

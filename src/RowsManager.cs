@@ -270,12 +270,9 @@ public class RowsManager : MonoBehaviour
 
     public void DestroyFirstRow()
     {
-        // Assumes there are at least four rows; with fewer, indexing rows[0] throws.
         rowCount = 0;
-        rows[0].DestroyThisRow();
-        rows[0].DestroyThisRow();
-        rows[0].DestroyThisRow();
-        rows[0].DestroyThisRow();
+        for (int i = 0; i < 4 && rows.Count > 0; i++)
+            rows[0].DestroyThisRow();
     }
 
     public void Reset()

@@ -34,6 +34,11 @@ public class GameFlowTests : GameTest
             foreach (JsonNode row in list) rows.Add(row);
             j["game_over_count"] = gameOvers;
         }, 5, 1, "9", "9", "9", "9", "9", "9", "9");
+        ToGameOver();
+    }
+
+    static void ToGameOver()
+    {
         Play();
         Volley(0, 0);
         Assert.True(Engine.RunUntil(() => Find("OneMoreChance") != null, 2));
@@ -86,23 +91,24 @@ public class GameFlowTests : GameTest
     }
 
     [Fact]
-    public void PauseHoldsTheTurnAndIgnoresInputUntilResume()
+    public void PauseStopsTheTurnUntilResume()
     {
         SaveLayout(5, 1, "9");
         Play();
         Fire(0, 0);
+        Engine.Run(0.3f);
         Assert.True(Engine.Press("PauseButton"));
         Assert.Equal(GameManager.GameState.gamepause, GameManager.instance.gameState);
-        Assert.True(Engine.RunUntil(() => Balls() == 0, 5));
-        Fire(0, 0);
-        Engine.Run(0.5f);
-        Assert.Equal(0, Balls());
+        Vector3 place = BallsContainer.instance.GetComponentInChildren<Ball>().transform.position;
+        Engine.Run(5);
+        Assert.Equal(place, BallsContainer.instance.GetComponentInChildren<Ball>().transform.position);
         Assert.Single(Rows());
         Assert.Equal(5, ScoreHandler.instance.score);
         Assert.True(Engine.Press("ResumeButton"));
         Assert.Null(Find("Pause"));
+        Assert.Equal(1, Time.timeScale);
         Assert.Equal(GameManager.GameState.game, GameManager.instance.gameState);
-        Assert.True(Engine.RunUntil(() => Rows().Count == 2, 1));
+        Assert.True(Engine.RunUntil(() => Rows().Count == 2, 6));
         Assert.Equal(6, ScoreHandler.instance.score);
     }
 
@@ -149,10 +155,35 @@ public class GameFlowTests : GameTest
     public void ThirdGameOverIsFinalEvenViaRevive()
     {
         BrickReachesBottom(2);
+        ScoreHandler.instance.increaseSpecialPoints(100);
         Assert.True(Engine.Press("ReviveButton"));
         Assert.NotNull(Find("GameOver"));
-        Assert.Equal(100, ScoreHandler.instance.specialPoints);
+        Assert.Equal(200, ScoreHandler.instance.specialPoints);
         Assert.False(File.Exists(SavePath));
+    }
+
+    [Fact]
+    public void ReviveWithoutEnoughCoinsChangesNothing()
+    {
+        BrickReachesBottom(0);
+        ScoreHandler.instance.increaseSpecialPoints(-60);
+        for (int i = 0; i < 3; i++) Assert.True(Engine.Press("ReviveButton"));
+        Assert.NotNull(Find("OneMoreChance"));
+        Assert.Null(Find("GameOver"));
+        Assert.Equal(0, GameManager.instance.gameOverCount);
+        Assert.Equal(40, ScoreHandler.instance.specialPoints);
+    }
+
+    [Fact]
+    public void ReviveWithFewerThanFourRowsClearsThemAll()
+    {
+        SaveEdited(j => j["rows"][0]["index"] = 7, 5, 1, "9");
+        ToGameOver();
+        Assert.Equal(2, Rows().Count);
+        Assert.True(Engine.Press("ReviveButton"));
+        Assert.Empty(Rows());
+        Assert.Equal(50, ScoreHandler.instance.specialPoints);
+        Assert.Equal(GameManager.GameState.game, GameManager.instance.gameState);
     }
 
     static string State()
