@@ -277,6 +277,7 @@ public static class Scenes
         mainMenuGUI.inGameGUI = inGameGUI;
         GUIManager gui = canvas.AddComponent<GUIManager>();
         gui.inGameGUI = inGameGUI;
+        gui.mainMenuGUI = mainMenuGUI;
         gui.gameOverGUI = gameOverPanel;
         gui.oneMoreChanceGUI = oneMoreChance;
         gui.pauseGUI = pause;
@@ -308,9 +309,9 @@ public static class Scenes
         language.shareUIMaxScoreText = Label(gameOverPanel, "ShareMaxScoreText", "", 0, 150);
         language.shareUIQRCodeText = Label(gameOverPanel, "ShareQRCodeText", "", 0, 50);
         language.playbutton = Button(gameOverPanel, "PlayAgainButton", gui.OnPlayAgainButtonClicked, 0, -100);
-        language.homebutton = Button(gameOverPanel, "HomeButton", null, -200, -250);
-        language.shareButton = Button(gameOverPanel, "ShareButton", null, 200, -250);
-        language.getcoinbutton = Button(gameOverPanel, "GetCoinButton", null, 0, -400);
+        language.homebutton = Button(gameOverPanel, "HomeButton", gui.OnHomeButtonClicked, -200, -250);
+        language.shareButton = Button(gameOverPanel, "ShareButton", gui.OnShareButtonClicked, 200, -250);
+        language.getcoinbutton = Button(gameOverPanel, "GetCoinButton", gui.OnGetCoinButtonClicked, 0, -400);
 
         language.getcoin = Image(getMoney, "GetCoinTitle", 0, 200);
         Label(getMoney, "PauseText", "0");

@@ -14,6 +14,7 @@ public class GUIManager : MonoBehaviour {
     public GameObject oneMoreChanceGUI;
     public GetMoney getMoneyGUI;
     public InGameGUI inGameGUI;
+    public MainMenuGUI mainMenuGUI;
 
     float timeScaleBeforePause = 1;
 
@@ -70,6 +71,29 @@ public class GUIManager : MonoBehaviour {
         oneMoreChanceGUI.SetActive(false);
         GameManager.instance.oneMoreChanceUsed = true;
         GameManager.instance.GameOver();
+    }
+
+    public void OnShareButtonClicked() {
+        BusinessManager.ShareScreenShoot(this);
+    }
+
+    public void OnHomeButtonClicked() {
+        gameOverGUI.SetActive(false);
+        inGameGUI.gameObject.SetActive(false);
+        mainMenuGUI.gameObject.SetActive(true);
+        GameManager.instance.gameState = GameManager.GameState.menu;
+    }
+
+    /// <summary>
+    /// A rewarded video: once watched to the end, 50 coins and the GetMoney dialog.
+    /// </summary>
+    public void OnGetCoinButtonClicked() {
+        BusinessManager.instance.CAll_ShowVideoAd(completed => {
+            if (completed) {
+                ScoreHandler.instance.increaseSpecialPoints(50);
+                CommentManager.instance.OnApplicationFocus50();
+            }
+        });
     }
 
     public void OnPlayAgainButtonClicked() {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.Json.Nodes;
+using cn.sharesdk.unity3d;
 using Umeng;
 using UnityEngine;
 using UnityEngine.UI;
@@ -149,6 +150,63 @@ public class GameFlowTests : GameTest
         Assert.Equal(GameManager.GameState.game, GameManager.instance.gameState);
         Assert.True(Engine.RunUntil(() => Rows().Count == 1, 1));
         Assert.Equal(1, ScoreHandler.instance.score);
+    }
+
+    static void FinalGameOver()
+    {
+        BrickReachesBottom(0);
+        Assert.True(Engine.Press("GiveUpButton"));
+    }
+
+    [Fact]
+    public void ShareButtonSharesAScreenshotATenthOfASecondLater()
+    {
+        FinalGameOver();
+        ShareSDK share = BusinessManager.instance.GetComponent<ShareSDK>();
+        string path = Path.Combine(Engine.persistentDataPath, "temp_screen_shot.png");
+        Assert.True(Engine.Press("ShareButton"));
+        Assert.True(File.Exists(path));
+        Engine.Run(0.05f);
+        Assert.Empty(share.requests);
+        Engine.Run(0.1f);
+        var request = Assert.Single(share.requests);
+        Assert.Equal(path, request.content.imagePath);
+        Assert.Equal((int)ContentType.Image, request.content.shareType);
+        Assert.Equal(PlatformType.WeChat, request.platforms[0]);
+        Assert.Contains("share result :", Engine.log);
+    }
+
+    [Fact]
+    public void HomeButtonGoesBackToTheMenu()
+    {
+        FinalGameOver();
+        Assert.True(Engine.Press("HomeButton"));
+        Assert.Null(Find("GameOver"));
+        Assert.Null(Find("InGame"));
+        Assert.NotNull(Find("MainMenu"));
+        Assert.Equal(GameManager.GameState.menu, GameManager.instance.gameState);
+        Play();
+        Assert.NotNull(Find("InGame"));
+        Assert.Equal(GameManager.GameState.game, GameManager.instance.gameState);
+        Assert.Equal(1, ScoreHandler.instance.score);
+    }
+
+    [Fact]
+    public void GetCoinButtonPaysFiftyForAWatchedVideoOnly()
+    {
+        FinalGameOver();
+        Assert.True(Engine.Press("GetCoinButton"));
+        Assert.DoesNotContain("ShowVideoAd()", Engine.androidCalls);
+        Engine.SendMessage("BusinessManager", "VideoInitSucc", "1");
+        Assert.True(Engine.Press("GetCoinButton"));
+        Assert.Equal("ShowVideoAd()", Engine.androidCalls.Last());
+        Engine.SendMessage("BusinessManager", "OnVideoAdCallBack", "0");
+        Assert.Equal(100, ScoreHandler.instance.specialPoints);
+        Assert.Null(Find("GetMoney"));
+        Assert.True(Engine.Press("GetCoinButton"));
+        Engine.SendMessage("BusinessManager", "OnVideoAdCallBack", "1");
+        Assert.Equal(150, ScoreHandler.instance.specialPoints);
+        Assert.Equal("50", Find("PauseText").GetComponent<Text>().text);
     }
 
     [Fact]

@@ -223,23 +223,6 @@ public class ServicesTests : GameTest
     }
 
     [Fact]
-    public void ScreenshotIsSharedAfterATenthOfASecond()
-    {
-        ShareSDK share = BusinessManager.instance.GetComponent<ShareSDK>();
-        string path = Path.Combine(Engine.persistentDataPath, "temp_screen_shot.png");
-        BusinessManager.ShareScreenShoot(BusinessManager.instance);
-        Assert.True(File.Exists(path));
-        Engine.Run(0.05f);
-        Assert.Empty(share.requests);
-        Engine.Run(0.1f);
-        var request = Assert.Single(share.requests);
-        Assert.Equal(path, request.content.imagePath);
-        Assert.Equal((int)ContentType.Image, request.content.shareType);
-        Assert.Equal(PlatformType.WeChat, request.platforms[0]);
-        Assert.Contains("share result :", Engine.log);
-    }
-
-    [Fact]
     public void StoreRatingReachesStoreAndZYTools()
     {
         RateManager.instance.rateGame();
