@@ -248,11 +248,21 @@ namespace UnityEngine
             if (gameObject.activeInHierarchy != wasActive) Engine.ActivationChanged(gameObject, !wasActive);
         }
 
+        // A child's world position: its parent's, plus its own turned by the parent's rotation and
+        // scaled by the parent's scale; setting it is the inverse (a zero scale maps to zero).
         public Vector3 position
         {
-            get { return _parent == null ? localPosition : _parent.position + localPosition; }
-            set { localPosition = _parent == null ? value : value - _parent.position; }
+            get { return _parent == null ? localPosition : _parent.position + _parent.rotation * Vector3.Scale(_parent.lossyScale, localPosition); }
+            set
+            {
+                if (_parent == null) { localPosition = value; return; }
+                Quaternion r = _parent.rotation;
+                Vector3 s = _parent.lossyScale, p = new Quaternion(-r.x, -r.y, -r.z, r.w) * (value - _parent.position);
+                localPosition = Vector3.Scale(p, new Vector3(InverseSafe(s.x), InverseSafe(s.y), InverseSafe(s.z)));
+            }
         }
+
+        static float InverseSafe(float f) { return Math.Abs(f) > 1E-05f ? 1 / f : 0; }
 
         public Quaternion localRotation
         {
