@@ -295,11 +295,11 @@ public class GameFlowTests : GameTest
     [Fact]
     public void LanguagePicksChineseOrEnglishArtAndTexts()
     {
+        SystemLanguage device = Engine.systemLanguage;
+        void Load(SystemLanguage language) { Engine.systemLanguage = language; Engine.LoadScene("Main"); Engine.Frame(); Engine.systemLanguage = device; }
+        Load(SystemLanguage.English);
         Assert.Equal(new[] { "EN", "Score" }, LanguageArt());
-        Engine.systemLanguage = SystemLanguage.ChineseSimplified;
-        Engine.LoadScene("Main");
-        Engine.Frame();
-        Engine.systemLanguage = SystemLanguage.English;
+        Load(SystemLanguage.ChineseSimplified);
         Assert.Equal(new[] { "CN", "分数" }, LanguageArt());
     }
 

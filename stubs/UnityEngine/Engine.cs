@@ -24,7 +24,16 @@ namespace UnityEngine
 
         public const float FrameTime = 1f / 60f;
         public static string persistentDataPath = System.IO.Path.GetTempPath();
-        public static SystemLanguage systemLanguage = SystemLanguage.English;
+        // As a device's language, from LC_ALL, else LANG: one that begins with "zh" is Chinese.
+        public static SystemLanguage systemLanguage = Locale.StartsWith("zh") ? SystemLanguage.ChineseSimplified : SystemLanguage.English;
+        static string Locale
+        {
+            get
+            {
+                string all = Environment.GetEnvironmentVariable("LC_ALL");
+                return string.IsNullOrEmpty(all) ? Environment.GetEnvironmentVariable("LANG") ?? "" : all;
+            }
+        }
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static int screenWidth = 720, screenHeight = 1280;
         public static bool quiet;
