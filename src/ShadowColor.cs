@@ -12,5 +12,6 @@ public class ShadowColor : MonoBehaviour {
         // Every pixel of the sprite's whole source texture is overwritten with opaque white, not
         // just the sprite's own rectangle.
         gameObject.GetComponent<SpriteRenderer>().sprite.texture.SetPixels32(allmxpPix);   
+        gameObject.GetComponent<SpriteRenderer>().sprite.texture.Apply();
     }
 }

@@ -354,7 +354,7 @@ public class GameFlowTests : GameTest
         for (int i = 0; i < 60; i++) { Engine.Frame(); sizes.Add(circle.localScale.x); }
         Assert.InRange(sizes.Min(), 0.58f, 0.62f);
         Assert.InRange(sizes.Max(), 0.83f, 0.87f);
-        Color32[] shadow = Find("Shadow").GetComponent<SpriteRenderer>().sprite.texture.GetPixels32();
+        Color32[] shadow = Find("Shadow").GetComponent<SpriteRenderer>().sprite.texture.shownPixels;
         Assert.All(shadow, p => Assert.Equal((255, 255, 255, 255), (p.r, p.g, p.b, p.a)));
         Assert.Equal(0, Graphic.VertexCountOf(Find("InGame").GetComponent<NonDrawingGraphic>()));
         Assert.True(Graphic.VertexCountOf(Find("PauseButton").GetComponent<Image>()) > 0);
