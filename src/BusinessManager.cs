@@ -92,7 +92,7 @@ public class BusinessManager : MonoBehaviour {
     /// so the static handlers stop firing after this object is gone.
     /// </summary>
     void OnDestroy() {
-        if (!isInited)
+        if (!isInited || instance != this)
             return;
 
         zyTools.kOnGetParamBack -= this.OnGetParamSuccess;

@@ -220,6 +220,10 @@ public class ServicesTests : GameTest
         Assert.Equal("L", last[1].label);
         Assert.Equal(7, last[2].value);
         Assert.Empty(last[2].attributes);
+        GameObject.Destroy(GameObject.Instantiate(BusinessManager.instance.gameObject));
+        Engine.Frame();
+        BusinessManager.SendEvent("after a copy is gone");
+        Assert.Equal("after a copy is gone", Umeng.Analytics.events.Last().name);
     }
 
     [Fact]
