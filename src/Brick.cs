@@ -46,9 +46,9 @@ public class Brick : MonoBehaviour {
     public void TakeDamage() {
         life--;
 
-        if(life <= 0)
+        if(life == 0)
             StartCoroutine(DestroyObject());
-        else {
+        else if (life > 0) {
             StartCoroutine(DamageColorEffect());
             UpdateLifeText();
             lifeText.color = getTargetColorBasedOnLife();

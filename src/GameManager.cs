@@ -285,6 +285,8 @@ public class GameManager : MonoBehaviour {
         catch(Exception exception)
         {
             Debug.LogError(exception);
+            // A save that can't be read in full gives a new game, not a half-restored one.
+            ResetGame();
         }
         
     }

@@ -35,7 +35,9 @@ public class IntermittentVisibility : MonoBehaviour {
 	}
 
 	void OnEnable(){
-		// Disabling stops the coroutine; each enable restarts the cycle from its visible wait.
+		// Disabling stops the coroutine; each enable shows the image again and restarts the cycle
+		// from its visible wait.
+		canvasRenderer.SetAlpha (originalAlpha);
 		StartCoroutine (StartEffect ());
 	}
 }

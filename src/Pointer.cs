@@ -45,7 +45,7 @@ public class Pointer : MonoBehaviour
         else
         {
             // With no drag the pointer goes back to zero rotation.
-            transform.rotation = new Quaternion(0, 0, 0, 0);
+            transform.rotation = Quaternion.identity;
         }
     }
 

@@ -14,8 +14,11 @@ public class RateManager : MonoBehaviour
     public void rateGame()
     {
         string url = string.Empty;
-        // The Android store URL is always used, on every platform.
+#if UNITY_IOS
+        url = iOSAppStoreUrl;
+#else
         url = androidAppStoreUrl;
+#endif
         Application.OpenURL(url);
     }
 }
