@@ -23,7 +23,7 @@ public class BusinessManager : MonoBehaviour {
     
     public static ZYTools zyTools;
     
-    private static string bannnerZoneName = "banner";
+    private static string bannerZoneName = "banner";
     private static string interstitialZoneName = "插屏";
     private static string videoZoneName = "视频";
     
@@ -145,7 +145,7 @@ public class BusinessManager : MonoBehaviour {
         if(ClickBack())
         {
             Debug.Log("tui");
-            CAll_AppQuit();
+            Call_AppQuit();
         }
 
         // Banner retries only run during gameplay, never while the main menu is active.
@@ -191,7 +191,7 @@ public class BusinessManager : MonoBehaviour {
 
         //由native执行banner初始化
         //继续往下调用login
-        CAll_Login();
+        Call_Login();
 	}
 
     private static void OnVideoAdStartedEvent() {
@@ -246,7 +246,7 @@ public class BusinessManager : MonoBehaviour {
             return;
         if (Application.isEditor)
             return;
-        instance.CAll_ShowInterstitialAd(null);
+        instance.Call_ShowInterstitialAd(null);
     }
 
     public static void ShowHomeInstlAd() {
@@ -254,15 +254,15 @@ public class BusinessManager : MonoBehaviour {
             return;
         if (Application.isEditor)
             return;
-        instance.CAll_ShowInterstitialAd(null);
+        instance.Call_ShowInterstitialAd(null);
     }
 
     public static void ShowBanner() {
-        instance.CAll_ShowBannerAd();
+        instance.Call_ShowBannerAd();
     }
 
     public static void HideBanner() {
-        instance.CAll_DestroyBannerAd();
+        instance.Call_DestroyBannerAd();
     }
 
     public static void SendEvent(string eventName, Dictionary<string, string> attributes) {
@@ -357,10 +357,10 @@ public class BusinessManager : MonoBehaviour {
         // asynchronously.
         CallFunctionUtils.CallDelay(context, 0.1f, () => {
             if (!Application.isEditor) {
-                ShareContent screenshotConent = new ShareContent();
-                screenshotConent.SetImagePath(path);
-                screenshotConent.SetShareType((int)ContentType.Image);
-                shareSdk.ShowPlatformList(new PlatformType[] { PlatformType.WeChat, PlatformType.WeChatMoments, PlatformType.Facebook }, screenshotConent, 100, 100);
+                ShareContent screenshotContent = new ShareContent();
+                screenshotContent.SetImagePath(path);
+                screenshotContent.SetShareType((int)ContentType.Image);
+                shareSdk.ShowPlatformList(new PlatformType[] { PlatformType.WeChat, PlatformType.WeChatMoments, PlatformType.Facebook }, screenshotContent, 100, 100);
             }
         });
     }
@@ -477,7 +477,7 @@ public class BusinessManager : MonoBehaviour {
             if (bannertime <= 0)
             {
                 bannertime = bannernexttime;
-                CAll_ShowBannerAd();
+                Call_ShowBannerAd();
             }
             else
             {
@@ -489,7 +489,7 @@ public class BusinessManager : MonoBehaviour {
     /// <summary>
     /// banner destory
     /// </summary>
-    public void CAll_DestroyBannerAd()
+    public void Call_DestroyBannerAd()
     {
         try
         {
@@ -510,7 +510,7 @@ public class BusinessManager : MonoBehaviour {
     /// <summary>
     /// banner show
     /// </summary>
-    public void CAll_ShowBannerAd()
+    public void Call_ShowBannerAd()
     {
         try
         {
@@ -533,7 +533,7 @@ public class BusinessManager : MonoBehaviour {
     /// <summary>
     /// interstitial show
     /// </summary>
-    public void CAll_ShowInterstitialAd(AndroidSDKGameEvent<bool> interstitialAdByCallBack)
+    public void Call_ShowInterstitialAd(AndroidSDKGameEvent<bool> interstitialAdByCallBack)
     {
         try
         {
@@ -639,7 +639,7 @@ public class BusinessManager : MonoBehaviour {
         }
     }
 
-    private void CAll_Login()
+    private void Call_Login()
     {
         AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
@@ -647,7 +647,7 @@ public class BusinessManager : MonoBehaviour {
         currentActivity.Call("Login");
     }
 
-    public void CAll_AppQuit()
+    public void Call_AppQuit()
     {
         try
         {
@@ -698,7 +698,7 @@ public class BusinessManager : MonoBehaviour {
     /// <summary>
     /// 激励视频（android）
     /// </summary>
-    public void CAll_ShowVideoAd(AndroidSDKGameEvent<bool> videoAdByCallBack)
+    public void Call_ShowVideoAd(AndroidSDKGameEvent<bool> videoAdByCallBack)
     {
         try
         {

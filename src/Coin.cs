@@ -7,13 +7,13 @@ public class Coin : MonoBehaviour {
     /// The DoubleCoin object is found by name, so an object named "DoubleCoin" must exist in the
     /// scene or Start fails.
     /// </summary>
-    private DoubleCoin doubleconinX;
-    private GameObject doubleconin;
+    private DoubleCoin doubleCoin;
+    private GameObject doubleCoinObject;
     
 	void Start () {
         rowObject = GetComponent<RowObject>();
-        doubleconin = GameObject.Find("DoubleCoin");
-        doubleconinX  = doubleconin.GetComponent<DoubleCoin>();
+        doubleCoinObject = GameObject.Find("DoubleCoin");
+        doubleCoin  = doubleCoinObject.GetComponent<DoubleCoin>();
     }
 	
 	void Update () {
@@ -24,7 +24,7 @@ public class Coin : MonoBehaviour {
         if (coll.transform.parent.tag == "Ball") {
             // With doubling active a coin gives 2 points instead of 1. Both branches show the same
             // +1 popup.
-            if(doubleconinX.coin2 == false)
+            if(doubleCoin.coin2 == false)
             {
                 ScoreHandler.instance.increaseSpecialPoints(1);
                 
@@ -34,7 +34,7 @@ public class Coin : MonoBehaviour {
 
                 SoundsManager.instance.PlayCoinAudio();
             }
-            if(doubleconinX.coin2 == true)
+            if(doubleCoin.coin2 == true)
             {
                 ScoreHandler.instance.increaseSpecialPoints(2);
 

@@ -10,8 +10,8 @@ public class CoinPlus1 : MonoBehaviour {
 
 	public float destroyTime;
 
-    private DoubleCoin doublecoin;
-    private GameObject doublecoinX;
+    private DoubleCoin doubleCoin;
+    private GameObject doubleCoinObject;
 
     private float fadeVelocity=2f;
     private float moveUpVelocity = 0.5f;
@@ -21,16 +21,16 @@ public class CoinPlus1 : MonoBehaviour {
     private void Awake() {
         textMesh = GetComponent<TextMesh>();
 
-        doublecoinX = GameObject.Find("DoubleCoin");
-        doublecoin = doublecoinX.GetComponent<DoubleCoin>();
+        doubleCoinObject = GameObject.Find("DoubleCoin");
+        doubleCoin = doubleCoinObject.GetComponent<DoubleCoin>();
     }
 
     // Use this for initialization
     void Start () {
 
-        doublecoinX = GameObject.Find("DoubleCoin");
-        doublecoin = doublecoinX.GetComponent<DoubleCoin>();
-        if (doublecoin.coin2 == false)
+        doubleCoinObject = GameObject.Find("DoubleCoin");
+        doubleCoin = doubleCoinObject.GetComponent<DoubleCoin>();
+        if (doubleCoin.coin2 == false)
         {
             textMesh.text = "+1";
         }

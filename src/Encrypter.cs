@@ -21,7 +21,7 @@ public class Encrypter
         return resultArray;
     }
 
-    public static byte[] Decrypt(byte[] toEncryptArray)    
+    public static byte[] Decrypt(byte[] toDecryptArray)    
     {
         var rm = new RijndaelManaged();
         rm.Key = _keyDatas;
@@ -29,7 +29,7 @@ public class Encrypter
         rm.Padding = PaddingMode.PKCS7;
 
         ICryptoTransform cTransform = rm.CreateDecryptor();
-        byte[] resultArray = cTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
+        byte[] resultArray = cTransform.TransformFinalBlock(toDecryptArray, 0, toDecryptArray.Length);
         return resultArray;
     }
 
@@ -45,10 +45,10 @@ public class Encrypter
     public static string Decrypt(string text)
     {
         // Throws on non-Base64 text; decryption throws on a wrong key or bad padding.
-        var toDeryptArray = Convert.FromBase64String(text);
-        var raw = Decrypt(toDeryptArray);
-        var encodedText = Encoding.UTF8.GetString(raw);
-        return encodedText;
+        var toDecryptArray = Convert.FromBase64String(text);
+        var raw = Decrypt(toDecryptArray);
+        var decryptedText = Encoding.UTF8.GetString(raw);
+        return decryptedText;
     }
 
     public static string GetMd5(byte[] data)

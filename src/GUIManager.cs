@@ -88,7 +88,7 @@ public class GUIManager : MonoBehaviour {
     /// A rewarded video: once watched to the end, 50 coins and the GetMoney dialog.
     /// </summary>
     public void OnGetCoinButtonClicked() {
-        BusinessManager.instance.CAll_ShowVideoAd(completed => {
+        BusinessManager.instance.Call_ShowVideoAd(completed => {
             if (completed) {
                 ScoreHandler.instance.increaseSpecialPoints(50);
                 CommentManager.instance.OnApplicationFocus50();

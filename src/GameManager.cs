@@ -96,14 +96,14 @@ public class GameManager : MonoBehaviour {
             // 统计数据上传
             DeleteSavedGame();
 
-            var _bestScore = ScoreHandler.instance.score;
+            var finalScore = ScoreHandler.instance.score;
 
             string task = null;
-            if (_bestScore < 10000)
+            if (finalScore < 10000)
             {
                 task = "score_10000";
             }
-            else if (_bestScore < 20000)
+            else if (finalScore < 20000)
             {
                 task = "score_20000";
             }
@@ -111,12 +111,12 @@ public class GameManager : MonoBehaviour {
             {
                 task = "score_more";
             }
-            var key = _bestScore / 1000;
-            var cds = new Dictionary<string, string>();
-            cds.Add("" + key * 1000, "" + _bestScore);
-            BusinessManager.SendEvent(task, cds);
+            var key = finalScore / 1000;
+            var attributes = new Dictionary<string, string>();
+            attributes.Add("" + key * 1000, "" + finalScore);
+            BusinessManager.SendEvent(task, attributes);
 
-            Leaderboard.instance.reportScore(_bestScore);
+            Leaderboard.instance.reportScore(finalScore);
 
 #if UNITY_WEBGL
             if (ScoreHandler.instance.playerComment == 0)
@@ -152,9 +152,9 @@ public class GameManager : MonoBehaviour {
 	public void StartGame(){
 
         var task = "ball_using";
-        var cds = new Dictionary<string, string>();
-        cds.Add("name",ShopHandler.instance.shopItemToUse.name);
-        BusinessManager.SendEvent(task, cds);
+        var attributes = new Dictionary<string, string>();
+        attributes.Add("name",ShopHandler.instance.shopItemToUse.name);
+        BusinessManager.SendEvent(task, attributes);
 
         ResetGame ();
 

@@ -48,9 +48,9 @@ public class HelpLine : MonoBehaviour
         if (DragHandler.instance.isDragging)
         {
             float dragdistance = DragHandler.instance.DistanceBetweenStartTouchPointAndCurrentTouchPoint();
-            bool isDragingUp = DragHandler.instance.isDraggingUp();
+            bool isDraggingUp = DragHandler.instance.isDraggingUp();
 
-            if (isDragingUp)
+            if (isDraggingUp)
             {
                 transform.localScale = new Vector2(0.5f, 0.5f);
                 spriteRenderer.color = helpLineColor();

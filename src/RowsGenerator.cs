@@ -149,9 +149,9 @@ public class RowsGenerator : MonoBehaviour
     public float brickSideSize()
     {
         // There is a gap on each side and between every pair of bricks: 6 bricks give 7 gaps.
-        int numberOfSpaceBetweeBricks = numberOfBrickPerRow + 1;
+        int numberOfSpacesBetweenBricks = numberOfBrickPerRow + 1;
         // For example, a width of 5 with 7 gaps of 0.05 leaves 4.65, giving 0.775 per brick.
-        return (GameBounds.instance.GetWidth() - (spaceBetweenEachBrick * (numberOfSpaceBetweeBricks))) / numberOfBrickPerRow;
+        return (GameBounds.instance.GetWidth() - (spaceBetweenEachBrick * (numberOfSpacesBetweenBricks))) / numberOfBrickPerRow;
     }
 
     private Vector2 CalculateBrickScaleBasedOnNumberOfBricksPerRow()

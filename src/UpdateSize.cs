@@ -10,19 +10,19 @@ public class UpdateSize : MonoBehaviour
     /// Only x and y pulse; z stays 1.
     /// </summary>
     Vector3 size = new Vector3(1, 1, 1);
-    private bool onffo;
+    private bool isGrowing;
     public List<GameObject> list = new List<GameObject>();
     void Update()
     {
         // Shrinks at 0.5/s to 0.6, then grows at 1.2/s to 0.85; one cycle is about 0.5 s plus 0.21
         // s.
-        if (!onffo)
+        if (!isGrowing)
         {
             size.x -= Time.deltaTime * 0.5f;
             size.y -= Time.deltaTime * 0.5f;
             if (size.x <= 0.6f)
             {
-                onffo = !onffo;
+                isGrowing = !isGrowing;
             }
         }
         else
@@ -31,7 +31,7 @@ public class UpdateSize : MonoBehaviour
             size.y += Time.deltaTime * 1.2f;
             if (size.x >= 0.85f)
             {
-                onffo = !onffo;
+                isGrowing = !isGrowing;
             }
         }
         for (int i = 0; i < list.Count; i++)

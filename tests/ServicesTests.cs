@@ -165,7 +165,7 @@ public class ServicesTests : GameTest
         BusinessManager bm = BusinessManager.instance;
         var results = new List<bool>();
         BusinessManager.INTERSTITIAL = "1";
-        bm.CAll_ShowInterstitialAd(r => results.Add(r));
+        bm.Call_ShowInterstitialAd(r => results.Add(r));
         Assert.Equal("ShowInterstitialAd(1)", Engine.androidCalls.Last());
         Assert.Empty(results);
         Time.timeScale = 0;
@@ -173,13 +173,13 @@ public class ServicesTests : GameTest
         Engine.SendMessage("BusinessManager", "OnInterstitialAdClick", "1");
         Assert.Equal(new[] { true }, results);
         Assert.Equal(1, Time.timeScale);
-        bm.CAll_ShowInterstitialAd(r => results.Add(r));
+        bm.Call_ShowInterstitialAd(r => results.Add(r));
         Engine.SendMessage("BusinessManager", "OnInterstitialAdClick", "0");
         Assert.Equal(new[] { true, false }, results);
 
         BusinessManager.INTERSTITIAL = "0";
         int calls = Engine.androidCalls.Count;
-        bm.CAll_ShowInterstitialAd(r => results.Add(r));
+        bm.Call_ShowInterstitialAd(r => results.Add(r));
         Assert.Equal(new[] { true, false, false }, results);
         Assert.Equal(calls, Engine.androidCalls.Count);
 
@@ -193,11 +193,11 @@ public class ServicesTests : GameTest
 
         BusinessManager.VIDEO = "1";
         results.Clear();
-        bm.CAll_ShowVideoAd(r => results.Add(r));
+        bm.Call_ShowVideoAd(r => results.Add(r));
         Assert.Equal(new[] { false }, results);
         Assert.DoesNotContain("ShowVideoAd()", Engine.androidCalls);
         Assert.True(Engine.SendMessage("BusinessManager", "VideoInitSucc", "1"));
-        bm.CAll_ShowVideoAd(r => results.Add(r));
+        bm.Call_ShowVideoAd(r => results.Add(r));
         Assert.Equal("ShowVideoAd()", Engine.androidCalls.Last());
         Assert.Single(results);
         Engine.SendMessage("BusinessManager", "OnVideoAdCallBack", "1");
