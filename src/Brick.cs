@@ -18,9 +18,6 @@ public class Brick : MonoBehaviour {
         // A life of zero means none was set in the prefab; the brick then takes its life from the
         // current score and starts at the max-life colour.
         if(life == 0) {
-            // This value is overwritten by GetScoreEx on the next line.
-            life = ScoreHandler.instance.score;
-
             life = ScoreHandler.instance.GetScoreEx();
 
             lifeText.color = ColorsManager.instance.brickColorOnMaxLife;
@@ -63,7 +60,7 @@ public class Brick : MonoBehaviour {
         // Fraction of the current score still left in life, minus one step, so that at life 1 the
         // colour is nearer the min-life colour. For example life 5 of score 10 gives 0.5 - 0.1 =
         // 0.4. A score of zero would divide by zero.
-        float targetColorLerper = (float)life / (float)score;
+        float targetColorLerper = (float)life / score;
         targetColorLerper -= (1f / score);
         Color targetColor = Color.Lerp(minColor, blockColor, targetColorLerper);
         return targetColor;
@@ -96,7 +93,7 @@ public class Brick : MonoBehaviour {
     }
 
     void InstantiateDestroyParticle() {
-        GameObject particle = (GameObject)Instantiate(Resources.Load("hitParticle"), this.transform.position, Quaternion.identity);
+        Instantiate(Resources.Load("hitParticle"), this.transform.position, Quaternion.identity);
     }
 
     void UpdateLifeText() {
@@ -105,7 +102,7 @@ public class Brick : MonoBehaviour {
 
     void setHalfBrickRotation() {
         int random = UnityEngine.Random.Range(0, 4);
-        this.transform.Rotate(0f, 0f, (float)(random * 90));
+        this.transform.Rotate(0f, 0f, random * 90);
         lifeText.transform.eulerAngles = Vector3.zero;
     }
 

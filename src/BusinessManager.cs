@@ -707,7 +707,7 @@ public class BusinessManager : MonoBehaviour {
                 onVideoAdCallBack = videoAdByCallBack;
             }
             // With video turned off, no callback is fired and the stored one stays pending.
-            if (VIDEO.Equals("1") && VIDEO.Equals("1"))
+            if (VIDEO.Equals("1"))
             {
                 if (videoLoadAd)
                 {

@@ -51,6 +51,6 @@ public class Coin : MonoBehaviour {
     }
 
     void InstantiatePlusOneText() {
-        GameObject particle = (GameObject)Instantiate(Resources.Load("CoinPlus1"), this.transform.position, Quaternion.identity);
+        Instantiate(Resources.Load("CoinPlus1"), this.transform.position, Quaternion.identity);
     }
 }

@@ -249,9 +249,8 @@ public class GameManager : MonoBehaviour {
             JsonMapper.ToJson(jsonObject, writer);
 
             string jsonResult = writer.ToString();
-            string utfStr = jsonResult;
 
-            File.WriteAllText(saveGamePath, utfStr);
+            File.WriteAllText(saveGamePath, jsonResult);
         }
         catch(Exception exception)
         {
@@ -266,9 +265,7 @@ public class GameManager : MonoBehaviour {
         {
             var jsonString = File.ReadAllText(saveGamePath);
 
-            string utfStr = jsonString;
-
-            JsonData jsonObject = JsonMapper.ToObject(utfStr);
+            JsonData jsonObject = JsonMapper.ToObject(jsonString);
 
             ScoreHandler.instance.score = (int)jsonObject["score"];
             oneMoreChanceUsed = (bool)jsonObject["one_more_chance_used"];

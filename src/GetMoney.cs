@@ -16,7 +16,7 @@ public class GetMoney : MonoBehaviour
 
     public void Deactivate()
     {
-        base.gameObject.SetActive(false);
+        gameObject.SetActive(false);
     }
 
     /// <summary>
@@ -24,7 +24,7 @@ public class GetMoney : MonoBehaviour
     /// </summary>
     public void SetText(int num)
     {
-        base.gameObject.transform.Find("PauseText").GetComponent<Text>().text = num.ToString();
+        gameObject.transform.Find("PauseText").GetComponent<Text>().text = num.ToString();
     }
 
     /// <summary>

@@ -5,7 +5,6 @@ public class HelpLine : MonoBehaviour
     public static HelpLine instance;
     public float pointerScaleRatio = 0.1f;
 
-    private Color c;
     private SpriteRenderer spriteRenderer;
     private Color helpLineBaseColor;
     private Color helpLineHiddenAlphaColor;
@@ -14,7 +13,6 @@ public class HelpLine : MonoBehaviour
     {
         instance = this;
         spriteRenderer = GetComponentInChildren<SpriteRenderer>();
-        c = spriteRenderer.color;
         helpLineBaseColor = spriteRenderer.color;
         helpLineHiddenAlphaColor = helpLineBaseColor;
         helpLineHiddenAlphaColor.a  = 0f;
@@ -29,7 +27,7 @@ public class HelpLine : MonoBehaviour
     /// </summary>
     private Color helpLineColor()
     {
-        float timeT = ((float)ScoreHandler.instance.score / (float)GameManager.instance.hideHelpLineAfterXScore);
+        float timeT = ((float)ScoreHandler.instance.score / GameManager.instance.hideHelpLineAfterXScore);
         return Color.Lerp(helpLineBaseColor, helpLineHiddenAlphaColor,timeT);
     }
     public void SetAlpha()
@@ -40,14 +38,13 @@ public class HelpLine : MonoBehaviour
         {
             myAlpha = 0;
         }
-        spriteRenderer.color = new Color(c.r, c.g, c.b, myAlpha / 255f);
+        spriteRenderer.color = new Color(helpLineBaseColor.r, helpLineBaseColor.g, helpLineBaseColor.b, myAlpha / 255f);
     }
     // Update is called once per frame
     void Update()
     {
         if (DragHandler.instance.isDragging)
         {
-            float dragdistance = DragHandler.instance.DistanceBetweenStartTouchPointAndCurrentTouchPoint();
             bool isDraggingUp = DragHandler.instance.isDraggingUp();
 
             if (isDraggingUp)

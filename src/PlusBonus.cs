@@ -35,7 +35,7 @@ public class PlusBonus : MonoBehaviour
 
     private void InstantiatePlusOneText()
     {
-        GameObject plusOneText = (GameObject)Instantiate(Resources.Load("BallPlus1"), transform.position, Quaternion.identity);
+        Instantiate(Resources.Load("BallPlus1"), transform.position, Quaternion.identity);
     }
 
 }

@@ -27,10 +27,6 @@ public class Pointer : MonoBehaviour
     {
         if (DragHandler.instance.isDragging)
         {
-            float xOffset = DragHandler.instance.DistanceBetweenLastFrameAndNewFrameMousePositionOnXAxis();
-            // This value is worked out but never applied; the aim comes only from the mouse
-            // position relative to the drag start.
-            float z = -(xOffset * rotationSensibility);
             Quaternion rotation = Quaternion.LookRotation(Input.mousePosition - DragHandler.instance.startTouchPoint3, new Vector3(0, 0, -1));
             // Keeping only the z and w parts makes the aim a rotation in the screen plane.
             Quaternion mouseRotation = new Quaternion(0,0,rotation.z, rotation.w);

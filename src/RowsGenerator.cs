@@ -237,8 +237,7 @@ public class RowsGenerator : MonoBehaviour
 
     public bool HaveToSpawnBrick()
     {
-        // Uses a fixed range of 100 rather than totalprob.
-        int randomValue = Random.Range(0, 100);
+        int randomValue = Random.Range(0, totalprob);
         if (randomValue < brickSpawnProbability)
         {
             return true;

@@ -59,7 +59,7 @@ public class ShootHandler : MonoBehaviour
             {
                 Vector2 pointerPosition = Pointer.instance.transform.position;
 
-                GameObject ballGameObject = Instantiate(ballInstance, pointerPosition, Quaternion.identity) as GameObject;
+                GameObject ballGameObject = Instantiate(ballInstance, pointerPosition, Quaternion.identity);
                 Ball ball = ballGameObject.GetComponent<Ball>();
                 ball.transform.SetParent(BallsContainer.instance.transform);
 
