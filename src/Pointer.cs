@@ -7,7 +7,6 @@ public class Pointer : MonoBehaviour
 
     public static Pointer instance;
     public Quaternion lastRotation;
-    private float rotationSensibility = .4f;
     private float rotationLimit = .45f;
     private float moveToPointerVelocity = 10;
 
